@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum Btn { Play, SelectLevel, Score, MoreGamesGernal }
+
 /// <summary>
 /// One script per menu button, with BtnType choosing the action. level_tex2d[0] is the normal image
 /// and [1] the pressed one, so the array needs at least two entries.

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum stageBtn { Play, next, prv }
+
 public class playbutton : MonoBehaviour {
 	
 	public stageBtn BtnType = stageBtn.Play;
