@@ -30,6 +30,7 @@ public static class Example
 		Screen.width = 480;
 		Screen.height = 800;
 		Application.platform = RuntimePlatform.Android;
+		Time.deltaTime = 0.02f;
 		Engine.quit = false;
 		Engine.Load(scene);
 		string line;

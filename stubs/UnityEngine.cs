@@ -324,8 +324,8 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public AudioClip clip;
-		public void Play() { Console.WriteLine("music: " + clip?.name + " plays"); }
-		public void Stop() { Console.WriteLine("music: " + clip?.name + " stops"); }
+		public void Play() { Console.WriteLine("audio: " + clip?.name + " plays"); }
+		public void Stop() { Console.WriteLine("audio: " + clip?.name + " stops"); }
 		public void PlayOneShot(AudioClip clip) { Console.WriteLine("sound: " + clip?.name); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Console.WriteLine("sound: " + clip?.name + " at " + position); }
 	}

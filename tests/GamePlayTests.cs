@@ -78,7 +78,6 @@ public class GamePlayTests : Game
 		Assert.Equal(10, output.Split('\n').Count(l => l == "sound: clock"));
 		Assert.Contains("sound: loose", output);
 		Assert.Contains("gui label \"Game Over\"", output);
-		Assert.Equal(0, Find("Basket").transform.position.x);
 	}
 
 	[Fact]
@@ -100,7 +99,7 @@ public class GamePlayTests : Game
 		}
 		var output = Play("GamePlay", Steps());
 		Assert.Contains("gui label \"Pause\"", output);
-		Assert.Contains("music: game music plays", output);
+		Assert.Contains("audio: game music plays", output);
 		Assert.Equal("mainmenu", Engine.scene);
 	}
 
@@ -135,6 +134,8 @@ public class GamePlayTests : Game
 			Assert.Equal(2, TimeController.curStage);
 			Assert.Equal("40", Text("Time"));
 			Assert.NotEqual(0, Find("Basket").transform.position.x);
+			yield return "wait 41";
+			Assert.Equal(0, Find("Basket").transform.position.x);
 		}
 		var output = Play("GamePlay", Steps());
 		Assert.Contains("sound: pass", output);

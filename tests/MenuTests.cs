@@ -28,7 +28,7 @@ public class MenuTests : Game
 		Assert.True(Engine.quit);
 
 		main.isQuit = false;
-		Play("start", Tap(228, 20));
+		Assert.Contains("sound: click", Play("start", Tap(228, 20)));
 		Assert.Equal("Terrain1", Engine.scene);
 	}
 
@@ -110,6 +110,6 @@ public class MenuTests : Game
 	public void MenuMusicPlaysOnlyWhenSoundIsOne() {
 		Assert.DoesNotContain("menu music plays", Play("mainmenu"));
 		PlayerPrefs.SetInt("sound", 1);
-		Assert.Contains("music: menu music plays", Play("mainmenu"));
+		Assert.Contains("audio: menu music plays", Play("mainmenu"));
 	}
 }
