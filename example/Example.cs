@@ -53,7 +53,7 @@ public static class Example
 				Input.keys.Add(key);
 				Input.keysUp.Add(key);
 				break;
-			case "type": Input.typed = line.Substring(5); break;
+			case "type": Input.typed = line.Substring(4).Trim(); break;
 			case "wait": frames = Math.Max(1, (int)Math.Round(Number(1) / Time.deltaTime)); break;
 			case "show": break;
 			default: Console.WriteLine("commands: move X Y, press, release, touch began|moved|ended X Y, key Escape, type TEXT, wait SECONDS, show"); return;

@@ -231,7 +231,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.Error.WriteLine(message); }
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow = -1, Large, InversedLarge, Small, InversedSmall }
+	public enum AndroidActivityIndicatorStyle { Large }
 
 	/// <summary>The phone's activity indicator; nothing to show here.</summary>
 	public static class Handheld
@@ -240,7 +240,7 @@ namespace UnityEngine
 		public static void StartActivityIndicator() { }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public struct Touch { public TouchPhase phase; public Vector2 position; }
 	public enum KeyCode { Escape }
 
@@ -345,7 +345,7 @@ namespace UnityEngine
 		public GUIStyle GetStyle(string styleName) => customStyles.First(s => s.name == styleName);
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	/// <summary>Immediate-mode GUI. Rects count y from the top of the screen; what a frame drew stays in drawn.</summary>
 	public static class GUI
