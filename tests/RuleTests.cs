@@ -10,20 +10,15 @@ public class RuleTests : Game
 		Assert.Equal(90, TimeController.targetScore(3));
 	}
 
+	static bool ComboAt(int score, float time) {
+		TimeController.curScore = score;
+		TimeController.gameTime = time;
+		return TimeController.isCombo();
+	}
+
 	[Fact]
 	public void ComboIsSixPointsInsideTheSixSecondWindowAndOutsideItStartsANewWindow() {
-		TimeController.curScore = 0;
-		TimeController.gameTime = 1000;
-		Assert.False(TimeController.isCombo());
-		TimeController.curScore = 3;
-		TimeController.gameTime = 998;
-		Assert.False(TimeController.isCombo());
-		TimeController.curScore = 6;
-		TimeController.gameTime = 997;
-		Assert.True(TimeController.isCombo());
-		TimeController.curScore = 12;
-		TimeController.gameTime = 990;
-		Assert.False(TimeController.isCombo());
+		Assert.Equal(new[] { false, false, true, false }, new[] { ComboAt(0, 1000), ComboAt(3, 998), ComboAt(6, 997), ComboAt(12, 990) });
 	}
 
 	[Fact]
