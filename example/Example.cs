@@ -68,13 +68,14 @@ public static class Example
 		Console.WriteLine("scene " + Engine.scene);
 		var buttons = GUI.drawn.Where(d => d.what.StartsWith("button")).Select(d => d.rect).ToList();
 		foreach (var (what, rect) in GUI.drawn) Console.WriteLine("gui " + what + " at " + Point(rect, what.StartsWith("button") ? buttons : new List<Rect>()));
+		var camera = Camera.main;
 		foreach (var g in Engine.Objects) {
 			var line = "object " + g.name + " " + g.transform.position;
 			var picture = g.GetComponent<GUITexture>();
 			if (picture != null) line += " picture " + picture.texture?.name + " at " + Point(picture.pixelInset, new List<Rect>(), false);
 			if (g.GetComponent<GUIText>() != null) line += " text \"" + g.GetComponent<GUIText>().text + "\"";
 			if (g.renderer != null) line += " wears " + g.renderer.material.mainTexture?.name;
-			var seen = Camera.main?.WorldToScreenPoint(g.transform.position);
+			var seen = camera?.WorldToScreenPoint(g.transform.position);
 			if (seen?.z > 0) line += $" seen at ({seen?.x:0}, {seen?.y:0})";
 			Console.WriteLine(line);
 		}
