@@ -196,7 +196,7 @@ public static class Example
 		var room = Make("Room");
 		room.AddComponent<Renderer>();
 		Box(Make("Floor", 0, -0.5f, 0, "Room"), 20, 1, 60);
-		Box(Make("BackWall", 0, 20, 20.5f, "Room"), 20, 40, 1).bounciness = 0.5f;
+		Box(Make("BackWall", 0, 15, 20.5f, "Room"), 20, 30, 1).bounciness = 0.5f;
 		Box(Make("LeftWall", -8.5f, 20, 0, "Room"), 1, 40, 60);
 		Box(Make("RightWall", 8.5f, 20, 0, "Room"), 1, 40, 60);
 		var balls = new[] { -1.5f, -0.5f, 0.5f, 1.5f }.Select((x, i) => {
@@ -207,12 +207,12 @@ public static class Example
 			ball.AddComponent<RoomColider>().collsionsound = Asset<AudioClip>("wall hit");
 			return ball;
 		}).ToArray();
-		var basket = Make("Basket", 0, 8, 14.5f);
-		Box(basket, 6, 3, 3, true);
+		var basket = Make("Basket", 0, 8, 11.5f);
+		Box(basket, 6, 4, 3, true);
 		Audio(basket, null);
 		var net = basket.AddComponent<CountScore>();
-		net.simpleNet = Make("SimpleNet", 0, 8, 14.5f);
-		net.expalndNet = Make("ExpandedNet", 0, 8, 14.5f);
+		net.simpleNet = Make("SimpleNet", 0, 8, 11.5f);
+		net.expalndNet = Make("ExpandedNet", 0, 8, 11.5f);
 		net.expalndNet.active = false;
 		net.scoreSound = Asset<AudioClip>("score");
 		net.comboSound = Asset<AudioClip>("combo");

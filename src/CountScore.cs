@@ -50,16 +50,17 @@ public class CountScore : MonoBehaviour
     }
     
     /// <summary>
-    /// Points are added only on exit, so a ball that enters and backs out still scores; the base 3
-    /// is added before the combo check.
+    /// Points are added on exit, and only for a ball that leaves moving down, through the net; one
+    /// that backs out upward scores nothing. The base 3 is added before the combo check.
     /// </summary>
     public virtual void OnTriggerExit(Collider hit)
     {
         if(hit.gameObject.tag == "basketball_1")
         {
-            TimeController.curScore += 3;
             expalndNet.active = false;
             simpleNet.active = true;
+            if(hit.rigidbody.velocity.y >= 0)return;
+            TimeController.curScore += 3;
             
             // A combo adds 2 on top of the 3, so a combo basket totals 5.
             if(TimeController.isCombo())

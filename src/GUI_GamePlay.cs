@@ -200,8 +200,10 @@ public class GUI_GamePlay : MonoBehaviour {
 	/// entry goes in before the first stored score that is not above it.
 	/// </summary>
 	public void submitScore(string playerName,int playerScore){
-	// With no stored list, it starts from five rows of 0, so that a new player's score has a place.
-	string TopScore = PlayerPrefs.GetString("score","-|0\n-|0\n-|0\n-|0\n-|0"); 
+	// With no stored list, or the empty one that earlier builds saved, it starts from five rows of 0,
+	// so that a player's score has a place.
+	string TopScore = PlayerPrefs.GetString("score",""); 
+	if(TopScore == "")TopScore = "-|0\n-|0\n-|0\n-|0\n-|0";
 	string top = "";
 	int i = 0;
 	bool nameAdded = true;

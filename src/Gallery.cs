@@ -120,6 +120,8 @@ public class Gallery : MonoBehaviour {
 				                transform.position = pos;
 				                Debug.Log("L: "+x);    
 				        }
+				        // The loop stops short of the whole unit, so the strip is set on it.
+				        transform.position = new Vector3(Mathf.CeilToInt(transform.position.x), transform.position.y, transform.position.z);
    }
    
    public void CompleteRight()
@@ -138,5 +140,7 @@ public class Gallery : MonoBehaviour {
 				                transform.position = pos;
 				                Debug.Log("R :"+x);  
 				        }
+				        // The loop stops short of the whole unit, so the strip is set on it.
+				        transform.position = new Vector3(Mathf.FloorToInt(transform.position.x), transform.position.y, transform.position.z);
    }
 }

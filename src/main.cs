@@ -132,7 +132,7 @@ public class main : MonoBehaviour
 				GUI.DrawTexture(new Rect(0,0,SW,SH),rankBG);
 			}
 			
-			if(GUI.Button(new Rect(SW*0.7f,SH*0.6f,SW*0.2f,SH*0.1f), moreGames, mySkin.customStyles[3]))
+			if(GUI.Button(new Rect(SW*0.7f,SH*0.5f,SW*0.2f,SH*0.1f), moreGames, mySkin.customStyles[3]))
 			{
 				PlayButtonSound();
 				Application.OpenURL("https://play.google.com/store/apps/developer?id=Example+Developer");

@@ -197,6 +197,11 @@ public class throwAllBall : MonoBehaviour {
 						isBallTouch[3]=false;
 					}
 				}
+			}else if(Input.GetButtonUp("Fire1"))
+			{
+				// A release over no collider still drops the selected ball.
+				setKinematicFalse();
+				isBallTouch= new bool[4];
 			}
 		
 		}

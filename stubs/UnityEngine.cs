@@ -365,10 +365,12 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend, float imageAspect) { DrawTexture(position, image); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, image?.name, style);
 
-		/// <summary>True on the frame the pointer is released inside the button.</summary>
+		/// <summary>True on the frame the pointer is released inside the button, unless a button drawn before it this frame took the click.</summary>
 		public static bool Button(Rect position, string text, GUIStyle style) {
+			var p = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0);
+			bool taken = drawn.Any(d => d.what.StartsWith("button") && d.rect.Contains(p));
 			var r = Draw("button " + text + " [" + style?.name + "]", position);
-			return Input.GetButtonUp("Fire1") && r.Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
+			return Input.GetButtonUp("Fire1") && r.Contains(p) && !taken;
 		}
 
 		public static string TextField(Rect position, string text, int maxLength) {

@@ -26,20 +26,21 @@ public class GamePlayTests : Game
 	public void PickedBallFollowsThePointerAndIsThrownAboveTheLimitOrOnAHighRelease() {
 		IEnumerable<string> Steps() {
 			yield return Start;
-			foreach (var line in Throw("Ball1", 240, 450).Take(3)) yield return line;
-			var ball = Find("Ball1");
+			foreach (var line in Throw("Ball1", 240, 780)) yield return line;
+			foreach (var line in Throw("Ball2", 240, 450).Take(3)) yield return line;
+			var ball = Find("Ball2");
 			Assert.True(ball.rigidbody.isKinematic);
 			Assert.Equal(0, ball.transform.position.x, 2);
 			Assert.Equal(13.75f, ball.transform.position.y, 2);
 			yield return "move 240 600";
 			Assert.True(ball.rigidbody.velocity.y > 0);
 			yield return "release";
-			foreach (var line in Throw("Ball2", 240, 450).Take(3)) yield return line;
-			yield return "move 240 500\nrelease";
-			Assert.True(Find("Ball2").rigidbody.velocity.y > 0);
 			foreach (var line in Throw("Ball3", 240, 450).Take(3)) yield return line;
+			yield return "move 240 500\nrelease";
+			Assert.True(Find("Ball3").rigidbody.velocity.y > 0);
+			foreach (var line in Throw("Ball4", 240, 450).Take(3)) yield return line;
 			yield return "move 240 100\nrelease\nwait 0.2";
-			Assert.True(Find("Ball3").rigidbody.velocity.y < 0);
+			Assert.True(Find("Ball4").rigidbody.velocity.y < 0);
 		}
 		Play("GamePlay", Steps());
 	}
@@ -50,14 +51,14 @@ public class GamePlayTests : Game
 		IEnumerable<string> Steps() {
 			yield return Start;
 			foreach (var line in Throw("Ball1")) yield return line;
-			yield return "wait 0.5";
+			yield return "wait 2.2";
 			Assert.NotNull(Find("ExpandedNet"));
 			Assert.Null(Find("SimpleNet"));
 			yield return "wait 1";
 			Assert.Equal(3, TimeController.curScore);
 			Assert.NotNull(Find("SimpleNet"));
 			foreach (var line in Throw("Ball2")) yield return line;
-			yield return "wait 1.5";
+			yield return "wait 3";
 			Assert.Equal(8, TimeController.curScore);
 		}
 		var output = Play("GamePlay", Steps());

@@ -15,7 +15,7 @@ public class MenuTests : Game
 			yield return Tap(422, 232);
 			Assert.Equal("False", PlayerPrefs.GetString("MusicOn"));
 			Assert.Null(GameObject.Find("MenuAudio"));
-			yield return Tap(422, 312);
+			yield return Tap(384, 360);
 			yield return "key Escape";
 			Assert.True(main.isQuit);
 			yield return Tap(386, 284);
@@ -72,12 +72,15 @@ public class MenuTests : Game
 			yield return swipe;
 			Assert.Equal(2, Gallery.currentLevel);
 			Assert.InRange(At("Gallery").x, -1.02f, -0.98f);
-			yield return Tap(410, 270) + "\n" + Tap(410, 270);
+			yield return "touch began 240 430\ntouch moved 200 430\ntouch ended 200 430";
 			Assert.Equal(3, Gallery.currentLevel);
+			Assert.InRange(At("Gallery").x, -2.02f, -1.98f);
 			yield return swipe;
 			Assert.Equal(3, Gallery.currentLevel);
 			Assert.InRange(At("Gallery").x, -2.02f, -1.98f);
-			yield return Tap(70, 270);
+			yield return Tap(70, 270) + "\n" + Tap(70, 270);
+			Assert.Equal(1, Gallery.currentLevel);
+			yield return Tap(410, 270);
 			Assert.Equal(2, Gallery.currentLevel);
 			yield return Tap(240, 270);
 		}

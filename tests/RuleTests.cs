@@ -46,5 +46,8 @@ public class RuleTests : Game
 		Assert.Equal("a|50\nb|40\nme|35\n", PlayerPrefs.GetString("score"));
 		menu.submitScore("you", 10);
 		Assert.Equal("a|50\nb|40\nme|35\n", PlayerPrefs.GetString("score"));
+		PlayerPrefs.SetString("score", "");
+		menu.submitScore("me", 35);
+		Assert.Equal("me|35\n-|0\n-|0\n-|0\n-|0\n", PlayerPrefs.GetString("score"));
 	}
 }
