@@ -368,9 +368,9 @@ namespace UnityEngine
 		/// <summary>True on the frame the pointer is released inside the button, unless a button drawn before it this frame took the click.</summary>
 		public static bool Button(Rect position, string text, GUIStyle style) {
 			var p = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0);
-			bool taken = drawn.Any(d => d.what.StartsWith("button") && d.rect.Contains(p));
+			bool click = Input.GetButtonUp("Fire1") && !drawn.Any(d => d.what.StartsWith("button") && d.rect.Contains(p));
 			var r = Draw("button " + text + " [" + style?.name + "]", position);
-			return Input.GetButtonUp("Fire1") && r.Contains(p) && !taken;
+			return click && r.Contains(p);
 		}
 
 		public static string TextField(Rect position, string text, int maxLength) {
