@@ -41,7 +41,6 @@ public class GUI_GamePlay : MonoBehaviour {
 	}
 		
 	public void OnGUI(){
-		bool clicked = true;
 		// Gameplay stays frozen every frame this component runs; only ResumeGame sets it back to
 		// true.
 		TimeController.gameRunning = false;
@@ -56,7 +55,7 @@ public class GUI_GamePlay : MonoBehaviour {
 			GUI.BeginGroup(new Rect(10, ((Screen.height - Screen.width)/2) + 10, Screen.width - 20, Screen.width - 20));
 	        // togleAd works as a one-shot latch: the ad is created once per menu visit, and the
 	        // resume buttons re-arm it for the next menu.
-	        if( togleAd == clicked)
+	        if(togleAd)
 	        {
                 Instantiate(interSti);
                  togleAd = false;
@@ -106,7 +105,7 @@ public class GUI_GamePlay : MonoBehaviour {
 		else if ( whichShowMenu == 2){
 			GUI.DrawTexture(new Rect(0, 0, Screen.width,Screen.height), bgTexture,ScaleMode.StretchToFill,true, 10.0f);
 			GUI.Label(new Rect(10, (Screen.height/8) + 10, Screen.width - (Screen.width/15), (Screen.height/10)),"Game Over");
-        	        if( togleAd == clicked)
+        	        if(togleAd)
         	        {
                             Heyzap.HZInterstitialAd.show();
                             Instantiate(hyzap);
@@ -136,7 +135,7 @@ public class GUI_GamePlay : MonoBehaviour {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width,Screen.height), bgTexture,ScaleMode.StretchToFill,true, 10.0f);
 			GUI.Label(new Rect(10, (Screen.height/8) + 10, Screen.width - (Screen.width/15), (Screen.height/10)),"Stage : 1");
 			// Disarmed without showing an ad, so the stage-start menu never shows one.
-			if(togleAd == clicked)togleAd = false;
+			if(togleAd)togleAd = false;
 			GUI.Label(new Rect(0, (Screen.height/8)+(Screen.height/5)+10, Screen.width, (Screen.height/10)),"Target           "+TimeController.targetScore(TimeController.curStage));
 			GUI.BeginGroup(new Rect(10, ((Screen.height - Screen.width)/2) + 10, Screen.width - 20, Screen.width - 20));
 			if(GUI.Button(new Rect(Screen.width/2.8f, 2*Screen.width/5, Screen.width/5, Screen.width/5), "", GUI.skin.GetStyle("resume")))
@@ -150,7 +149,7 @@ public class GUI_GamePlay : MonoBehaviour {
 		else if (whichShowMenu == 4)
 		{
 			GUI.DrawTexture(new Rect(0, 0, Screen.width,Screen.height), bgTexture,ScaleMode.StretchToFill,true, 10.0f);
-                        if( togleAd == clicked)
+                        if(togleAd)
                         {
                             Instantiate(interSti);
                              togleAd = false;

@@ -19,7 +19,6 @@ public class gamePlayBtns : MonoBehaviour {
 		}
 		
    public void Update () {
-   	bool clicked = true;
 
 	if(Input.touchCount>0)
 	{
@@ -33,7 +32,7 @@ public class gamePlayBtns : MonoBehaviour {
 				if(BtnGuiTexture.HitTest(touch.position))
 				{
 						BtnGuiTexture.texture = SelecterBtnImage;
-				if(ActiveWindow.active != clicked)
+				if(!ActiveWindow.active)
 				btn_sound();
 				}	
 			}
@@ -55,8 +54,7 @@ public class gamePlayBtns : MonoBehaviour {
    }
    
    public void OnMouseEnter(){
-	   	bool clicked = true;
-	if(ActiveWindow.active != clicked)
+	if(!ActiveWindow.active)
 	BtnGuiTexture.texture = SelecterBtnImage;
    }
    
@@ -66,9 +64,8 @@ public class gamePlayBtns : MonoBehaviour {
    
    public void OnMouseUp()
    {
-   		bool clicked = true;
 	// Clicks are ignored while the window is already open.
-	if(ActiveWindow.active != clicked)
+	if(!ActiveWindow.active)
 	   action_perform_on_btns();
    }
    
