@@ -145,10 +145,10 @@ public class TimeController : MonoBehaviour {
 		}
 		else
 		{
-		stage.text = ""+string.Format ("{0:00}", ((int)curStage));
+		stage.text = string.Format ("{0:00}", curStage);
 		// Modulo 100 keeps the display at two digits.
-		time.text=""+string.Format ("{0:00}", ((int)gameTime%100));
-		score.text=""+ string.Format ("{0:000}", ((int)curScore));
+		time.text=string.Format ("{0:00}", ((int)gameTime%100));
+		score.text=string.Format ("{0:000}", curScore);
 		}
 		
 		//Android menu button
