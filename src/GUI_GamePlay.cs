@@ -205,23 +205,23 @@ public class GUI_GamePlay : MonoBehaviour {
 	if(TopScore == "")TopScore = "-|0\n-|0\n-|0\n-|0\n-|0";
 	string top = "";
 	int i = 0;
-	bool nameAdded = true;
-	string[] topScoress = TopScore.Split("\n"[0]);
-	Debug.Log("gameplay "+ topScoress.Length);
-	for (i = 0; i < topScoress.Length; i++)
+	bool namePending = true;
+	string[] scoreLines = TopScore.Split('\n');
+	Debug.Log("gameplay "+ scoreLines.Length);
+	for (i = 0; i < scoreLines.Length; i++)
 	{
-		string[] innerScore = topScoress[i].Split("|"[0]);
+		string[] innerScore = scoreLines[i].Split('|');
 		if (innerScore.Length > 1)
 		{
 			Debug.Log(innerScore[0] + " " +innerScore[1]);
 			// parseFloat is used to compare the stored score text with the int score.
-			if(!(UnityScript.Lang.UnityBuiltins.parseFloat(innerScore[1]) > playerScore) && nameAdded != false)
+			if(!(UnityScript.Lang.UnityBuiltins.parseFloat(innerScore[1]) > playerScore) && namePending)
 			{
 				top += playerName + "|" + playerScore +"\n";
-				nameAdded = false;
+				namePending = false;
 			}
-			else if(nameAdded)top += topScoress[i] + "\n";
-			else top += topScoress[i-1] + "\n";
+			else if(namePending)top += scoreLines[i] + "\n";
+			else top += scoreLines[i-1] + "\n";
 		}
 	}
 				                    
