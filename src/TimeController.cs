@@ -30,8 +30,8 @@ public class TimeController : MonoBehaviour {
 	public GameObject			gameover_guiwindow; 
 	public GameObject			basketObject; 
 	internal bool isRight;
-    internal float tempTime;
-	internal float tempPossition;
+    internal float timeSinceReset;
+	internal float basketStartX;
 	
 	
 	internal static float curtime;
@@ -62,17 +62,17 @@ public class TimeController : MonoBehaviour {
 	                    		// The saved level 1 to 3 maps to room texture index 0 to 2;
 	                    		// anything else uses index 0, so roomTextres needs at least three
 	                    		// entries.
-	                    		int howToPlayed= PlayerPrefs.GetInt("level");
-	                      	    if (howToPlayed > 0 && howToPlayed < 4)howToPlayed = howToPlayed-1;
-	                      	    else howToPlayed = 0;
-	room.renderer.material.mainTexture = roomTextres[howToPlayed];
+	                    		int levelIndex= PlayerPrefs.GetInt("level");
+	                      	    if (levelIndex > 0 && levelIndex < 4)levelIndex = levelIndex-1;
+	                      	    else levelIndex = 0;
+	room.renderer.material.mainTexture = roomTextres[levelIndex];
 	}
 	
 	public void Start()
 	{
 		gameRunning = true;
 		Bg_MusicPlay();
-		tempPossition = basketObject.transform.position.x;
+		basketStartX = basketObject.transform.position.x;
 	}		
 		
 	public void Bg_MusicPlay(){
@@ -95,20 +95,20 @@ public class TimeController : MonoBehaviour {
 	}
 	
 	public void resetBasket(){
-	tempTime = 0;
+	timeSinceReset = 0;
 	Vector3 basketPos = basketObject.transform.position;
-	basketPos.x = tempPossition;
+	basketPos.x = basketStartX;
 	basketObject.transform.position = basketPos;
 	}
 
 	public void Update () {
 		if(!gameRunning)return;
 		gameTime -= Time.deltaTime;
-	tempTime += Time.deltaTime;
+	timeSinceReset += Time.deltaTime;
 		
 		// From stage 2, 8 seconds after the last reset, the basket moves between x -2.2 and 3.6 at
 		// curStage units per second.
-		if(curStage>1 && tempTime>8)
+		if(curStage>1 && timeSinceReset>8)
 			{
 				if(basketObject.transform.position.x <3.6f && isRight)basketObject.transform.position += Vector3.right * curStage * Time.deltaTime;
 				else isRight = false;
@@ -183,13 +183,13 @@ public class TimeController : MonoBehaviour {
 	/// </summary>
 	public static bool isCombo()
 	{
-		bool chek = false;
+		bool combo = false;
 		Debug.Log("is duration:" + (curtime - gameTime));
 	    if((curtime - gameTime>0) && (curtime-gameTime < 6))
 	    {
 	        Debug.Log("is curScore:" + curScore + " lastScore:"+ lastScore);
-	       chek = (curScore-lastScore >= 6);
-	       Debug.Log("is result:" + chek);
+	       combo = (curScore-lastScore >= 6);
+	       Debug.Log("is result:" + combo);
 	    }
 	    else
 	    {
@@ -197,6 +197,6 @@ public class TimeController : MonoBehaviour {
 		lastScore = curScore ;
 		return false;
 	    }
-		return chek;
+		return combo;
 	}
 }
