@@ -17,11 +17,11 @@ public class GUI_GamePlay : MonoBehaviour {
 	internal string 				playerName = "Player";
 	public AudioSource 			buttonSound;
     public bool     togleAd;
-    GameObject interSti;
+    GameObject interstitial;
     public GameObject hyzap;
 	// Use this for initialization
    public void Start () {
-       interSti = Resources.Load("unity") as GameObject;
+       interstitial = Resources.Load("unity") as GameObject;
        hyzap = Resources.Load("heyzap") as GameObject;
        Heyzap.HZInterstitialAd.fetch();
 	   togleAd = true;
@@ -57,7 +57,7 @@ public class GUI_GamePlay : MonoBehaviour {
 	        // resume buttons re-arm it for the next menu.
 	        if(togleAd)
 	        {
-                Instantiate(interSti);
+                Instantiate(interstitial);
                  togleAd = false;
             }
 			if(GUI.Button(new Rect(Screen.width/2.8f, Screen.width/5, Screen.width/5, Screen.width/5), "", GUI.skin.GetStyle("resume")))
@@ -151,7 +151,7 @@ public class GUI_GamePlay : MonoBehaviour {
 			GUI.DrawTexture(new Rect(0, 0, Screen.width,Screen.height), bgTexture,ScaleMode.StretchToFill,true, 10.0f);
                         if(togleAd)
                         {
-                            Instantiate(interSti);
+                            Instantiate(interstitial);
                              togleAd = false;
                         }
 			GUI.Label(new Rect(10, (Screen.height/8) + 10, Screen.width - (Screen.width/15), (Screen.height/10)),"Stage : "+TimeController.curStage+"\nComplete ");

@@ -5,7 +5,7 @@ public class gamePlayBtns : MonoBehaviour {
 
 	public 	GUITexture 			BtnGuiTexture;		//Texture to Btn
 	public 	Texture2D 			normalBtnImage;		//Input Normal Image
-	public 	Texture2D			SelecterBtnImage;	//Input Smeleter Image
+	public 	Texture2D			SelecterBtnImage;	//Input Selected Image
 	public 	GameObject			ActiveWindow;		//window to active
 	
 	// Sounds

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Drag-and-flick control for four balls. A press on a ball selects it. While the button is held
-/// inside the limit box the ball follows the pointer. Going above uperLimit, or releasing high
+/// inside the limit box the ball follows the pointer. Going above upperLimit, or releasing high
 /// enough, throws it.
 /// </summary>
 public class throwAllBall : MonoBehaviour {
@@ -27,7 +27,7 @@ public class throwAllBall : MonoBehaviour {
 	public int hitPointY=25;
 	public int hitPointZ=25;
 	
-	internal int uperLimit=20;
+	internal int upperLimit=20;
 	internal int maxLimitZ=20;
 	float timer;
 	
@@ -69,7 +69,7 @@ public class throwAllBall : MonoBehaviour {
 				if(Input.GetButton("Fire1") && checkLimit(hit.point))
 				{
 					if(isBallTouch[0])
-						if(hit.point.y > uperLimit)
+						if(hit.point.y > upperLimit)
 						{
 							// The target keeps the pointer's x but fixes y and z to hitPointY and
 							// hitPointZ, so aiming is sideways only. The push is (target minus
@@ -85,7 +85,7 @@ public class throwAllBall : MonoBehaviour {
 							isBallTouch[0]=false;
 						}else
 						{
-							// Below uperLimit the ball is kinematic and placed at the pointer's x
+							// Below upperLimit the ball is kinematic and placed at the pointer's x
 							// and y, keeping its own z.
 							Vector3 ballPosition = basketballObject1.transform.position;
 							ballPosition.y=hit.point.y;
@@ -95,7 +95,7 @@ public class throwAllBall : MonoBehaviour {
 							basketballObject1.rigidbody.isKinematic=true;
 						}
 					else if(isBallTouch[1])
-						if(hit.point.y > uperLimit)
+						if(hit.point.y > upperLimit)
 						{
 							Vector3 point = hit.point;
 							point.y=hitPointY;
@@ -114,7 +114,7 @@ public class throwAllBall : MonoBehaviour {
 							basketballObject2.rigidbody.isKinematic=true;
 						}
 					else if(isBallTouch[2])
-						if(hit.point.y > uperLimit)
+						if(hit.point.y > upperLimit)
 						{
 							Vector3 point = hit.point;
 							point.y=hitPointY;
@@ -133,7 +133,7 @@ public class throwAllBall : MonoBehaviour {
 							basketballObject3.rigidbody.isKinematic=true;
 						}
 					else if(isBallTouch[3])
-						if(hit.point.y > uperLimit)
+						if(hit.point.y > upperLimit)
 						{
 							Vector3 point = hit.point;
 							point.y=hitPointY;
@@ -212,15 +212,15 @@ public class throwAllBall : MonoBehaviour {
 	/// True only when the point lies strictly inside the x and y limits. Points on a boundary count
 	/// as outside.
 	/// </summary>
-	public bool checkLimit(Vector3 curserPosition){
+	public bool checkLimit(Vector3 cursorPosition){
  	
 		return (
  	
-		(curserPosition.x > minLimitX) &&
-		(curserPosition.x < maxLimitX) && 	
+		(cursorPosition.x > minLimitX) &&
+		(cursorPosition.x < maxLimitX) && 	
  	
-		(curserPosition.y > minLimitY) &&
-		(curserPosition.y < maxLimitY) 	
+		(cursorPosition.y > minLimitY) &&
+		(cursorPosition.y < maxLimitY) 	
  	
 		);
 	 
